@@ -509,7 +509,6 @@ public class BusSelectionSceneScript : MonoBehaviour, IinAppPurchaseEvents {
 	
 	public void Back_Button()
 	{
-			Application.LoadLevel(0);
 		BackSound.audio.Play();
 		StartCoroutine(BackDelay());
 	}

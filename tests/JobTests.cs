@@ -105,7 +105,10 @@ public class JobTests {
 
 	[Fact]
 	public void Leave_BackAndEscapeLoadTheMenuAndPlayLoadsLSSAfterHalfASecond () {
-		Run("load BusSelection", "click Back");
+		Run("load BusSelection", "click Back", "wait 0.4");
+		Assert.Equal("BusSelection", Application.loadedLevelName);
+		Assert.Equal(1, Printed("(sound) BackSound"));
+		Run("wait 0.2");
 		Assert.Equal(0, Application.loadedLevel);
 		Run("load BusSelection", "key Escape");
 		Assert.Equal(0, Application.loadedLevel);
