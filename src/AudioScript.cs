@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class AudioScript : MonoBehaviour {
 
-	public AudioScript ()
-	{
-	}
 	private static bool AudioBegin = false;
 	// Use this for initialization
 	void Awake () {
